@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace HolidayUpdaterTool
+{
+    public partial class App : Application
+    {
+    }
+}
