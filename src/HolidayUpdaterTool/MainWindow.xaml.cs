@@ -29,8 +29,7 @@ namespace HolidayUpdaterTool
                     return null;
                 }
 
-                string res = File.ReadAllText(filePath).Trim();
-                return res;
+                return File.ReadAllText(filePath).Trim();
             }
             catch (Exception ex)
             {
